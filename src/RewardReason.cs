@@ -1,0 +1,6 @@
+/// <summary>
+/// Why virtual currency was rewarded, for analytics.
+/// </summary>
+public enum RewardReason
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Why virtual currency was spent, for analytics.
+/// </summary>
+public enum SpendReason
+{
+}

@@ -1,0 +1,9 @@
+// Stand-in for PlayMaker's FsmVector3: a Vector3 variable.
+using UnityEngine;
+
+namespace HutongGames.PlayMaker;
+
+public class FsmVector3
+{
+    public Vector3 Value;
+}

@@ -1,0 +1,22 @@
+// Stand-in for Unity's Debug: each message is one line on standard output.
+using System;
+
+namespace UnityEngine;
+
+public static class Debug
+{
+    public static void Log(object message)
+    {
+        Console.WriteLine(message);
+    }
+
+    public static void LogWarning(object message)
+    {
+        Console.WriteLine("Warning: " + message);
+    }
+
+    public static void LogError(object message)
+    {
+        Console.WriteLine("Error: " + message);
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's Mathf.
+using System;
+
+namespace UnityEngine;
+
+public static class Mathf
+{
+    public static float Round(float f)
+    {
+        return MathF.Round(f);
+    }
+}

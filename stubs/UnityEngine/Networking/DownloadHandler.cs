@@ -1,0 +1,14 @@
+// Stand-in for Unity's DownloadHandler: the bytes a request received.
+using System.Text;
+
+namespace UnityEngine.Networking;
+
+public class DownloadHandler
+{
+    public byte[] data { get; internal set; } = new byte[0];
+
+    public string text
+    {
+        get { return Encoding.UTF8.GetString(data); }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's RuntimePlatform.
+namespace UnityEngine;
+
+public enum RuntimePlatform
+{
+    LinuxPlayer,
+    WebGLPlayer
+}

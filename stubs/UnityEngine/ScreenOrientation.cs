@@ -1,0 +1,7 @@
+// Stand-in for Unity's ScreenOrientation.
+namespace UnityEngine;
+
+public enum ScreenOrientation
+{
+    AutoRotation
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's ScriptableObject: a data asset.
+namespace UnityEngine;
+
+public class ScriptableObject : Object
+{
+}

@@ -65,13 +65,9 @@ public class LoadScenes : MonoBehaviour
 
         EnterLadyAndBossScene = ES3.Load("EnterLadyAndBossScene", EnterLadyAndBossScene);
 
-        // The same check for the other side scene. It runs second, so with both flags clear,
-        // currentLevel ends as the loaded scene index.
-        if (EnterLadyAndBossScene == 0)
-        {
-            currentLevel = Application.loadedLevel;
-        }
-        else
+        // The same check for the other side scene. With its flag clear, currentLevel stays as the
+        // office check left it.
+        if (EnterLadyAndBossScene != 0)
         {
             currentLevel = LevelNum;
             ES3.Save<int>("EnterLadyAndBossScene", 0);

@@ -36,6 +36,8 @@ public static class Program
             {
                 if (lines.TryDequeue(out string line))
                 {
+                    // A click is a touch for the frame that follows it.
+                    Input.touchCount = 1;
                     Click(line);
                     lastClick = now;
                 }
@@ -45,6 +47,7 @@ public static class Program
                 }
             }
             Engine.Frame((float)(now - lastFrame));
+            Input.touchCount = 0;
             lastFrame = now;
             Thread.Sleep(16);
         }

@@ -12,18 +12,23 @@ using Xunit;
 /// Each test starts a fresh engine with the start's build scenes and its own save and cache folders,
 /// and reads what the game logs.
 /// </summary>
-public abstract class EngineTest
+public abstract class EngineTest : IDisposable
 {
     readonly StringWriter log = new StringWriter();
+    readonly string folder = Directory.CreateTempSubdirectory("game-tests-").FullName;
 
     protected EngineTest()
     {
         Engine.Reset();
-        string folder = Directory.CreateTempSubdirectory("game-tests-").FullName;
         Application.persistentDataPath = Path.Combine(folder, "Persistent");
         Application.temporaryCachePath = Path.Combine(folder, "Cache");
         Console.SetOut(log);
         Scenes.Register();
+    }
+
+    public virtual void Dispose()
+    {
+        Directory.Delete(folder, true);
     }
 
     protected string Log

@@ -14,7 +14,7 @@ using Xunit;
 /// <summary>
 /// Against a server on 127.0.0.1 that each test starts; it keeps "METHOD body" of each request.
 /// </summary>
-public class HttpTests : EngineTest, IDisposable
+public class HttpTests : EngineTest
 {
     readonly HttpListener server = new HttpListener();
     readonly string address;
@@ -32,9 +32,10 @@ public class HttpTests : EngineTest, IDisposable
         LoadScene(0);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         server.Close();
+        base.Dispose();
     }
 
     static int FreePort()

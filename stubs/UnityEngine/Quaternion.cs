@@ -1,10 +1,6 @@
-// Stand-in for Unity's Quaternion: only the identity rotation is used.
+// Stand-in for Unity's Quaternion: rotations are only passed on, so only the identity exists.
 namespace UnityEngine;
 
 public struct Quaternion
 {
-    public static Quaternion identity
-    {
-        get { return new Quaternion(); }
-    }
 }

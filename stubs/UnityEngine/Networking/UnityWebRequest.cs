@@ -67,7 +67,7 @@ public class UnityWebRequest : IDisposable
             using CancellationTokenSource timer = new CancellationTokenSource();
             if (timeout > 0)
                 timer.CancelAfter(TimeSpan.FromSeconds(timeout));
-            HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, uri) { Content = form };
+            using HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, uri) { Content = form };
             using HttpResponseMessage response = await client.SendAsync(request, timer.Token);
             downloadHandler.data = await response.Content.ReadAsByteArrayAsync(timer.Token);
         }

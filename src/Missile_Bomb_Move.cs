@@ -79,10 +79,10 @@ public class Missile_Bomb_Move : MonoBehaviour
             }
 
 
-            this.transform.position = this.transform.position + this.transform.forward * m_speed * Time.deltaTime;
+            // A step never goes past the target, so a fast missile still lands in the window below.
+            this.transform.position = this.transform.position + this.transform.forward * Mathf.Min(m_speed * Time.deltaTime, (m_TargetPos - this.transform.position).magnitude);
 
-            // Arrival compares x and z rounded to 0.1 units and ignores height; a fast missile may
-            // step past this window.
+            // Arrival compares x and z rounded to 0.1 units and ignores height.
             if (Mathf.Round(this.transform.position.x * 10) == Mathf.Round(m_TargetPos.x * 10) && Mathf.Round(this.transform.position.z * 10) == Mathf.Round(m_TargetPos.z * 10))
             {
                 isArravel = true;

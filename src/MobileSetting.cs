@@ -102,8 +102,9 @@ public class MobileSetting : MonoBehaviour
 
     protected void Update()
     {
-        // Only timed modes track input. Fixed modes never change after Start.
-        if (sleepType != SleepType.NeverSleep && sleepType != SleepType.SystemSetting)
+        // Only timed modes track input. Fixed modes, and a Custom timeout of 60 or less that Start
+        // handed to the system setting, never change after Start.
+        if (sleepType != SleepType.NeverSleep && sleepType != SleepType.SystemSetting && !(sleepType == SleepType.Custom && sleepTimeout <= 60))
         {
             if (Input.anyKey || Input.touchCount > 0)
             {

@@ -25,6 +25,16 @@ public class MissileTests : EngineTest
     }
 
     [Fact]
+    public void AFastMissileStopsOnTheTargetInsteadOfSteppingPastIt()
+    {
+        LoadScene(3);
+        Find<Missile_Bomb_Move>("Missile").m_speed = 100;
+
+        Frames(2);
+        Assert.Null(GameObject.Find("Missile"));
+    }
+
+    [Fact]
     public void OnTheFifthLevelItTurnsTowardThePlayerBeforeSpeedingUp()
     {
         LoadScene(7);

@@ -52,11 +52,11 @@ public class MobileSettingTests : EngineTest
     }
 
     [Theory]
-    [InlineData(MobileSetting.SleepType.SystemSetting, 100, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting)]
-    [InlineData(MobileSetting.SleepType.NeverSleep, 100, SleepTimeout.NeverSleep, SleepTimeout.NeverSleep)]
-    [InlineData(MobileSetting.SleepType.Custom, 60, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting)]
-    [InlineData(MobileSetting.SleepType.Custom, 100, SleepTimeout.NeverSleep, SleepTimeout.SystemSetting)]
-    public void StartSetsTheSleepTimeoutForEachType(MobileSetting.SleepType type, int timeout, int atStart, int afterAMinute)
+    [InlineData(MobileSetting.SleepType.SystemSetting, 100, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting)]
+    [InlineData(MobileSetting.SleepType.NeverSleep, 100, SleepTimeout.NeverSleep, SleepTimeout.NeverSleep, SleepTimeout.NeverSleep)]
+    [InlineData(MobileSetting.SleepType.Custom, 60, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting, SleepTimeout.SystemSetting)]
+    [InlineData(MobileSetting.SleepType.Custom, 100, SleepTimeout.NeverSleep, SleepTimeout.SystemSetting, SleepTimeout.NeverSleep)]
+    public void StartSetsTheSleepTimeoutForEachType(MobileSetting.SleepType type, int timeout, int atStart, int afterAMinute, int afterInput)
     {
         Setting(setting =>
         {
@@ -69,6 +69,10 @@ public class MobileSettingTests : EngineTest
         Engine.Frame(30);
         Engine.Frame(30);
         Assert.Equal(afterAMinute, Screen.sleepTimeout);
+
+        Input.touchCount = 1;
+        Engine.Frame(1);
+        Assert.Equal(afterInput, Screen.sleepTimeout);
     }
 
     [Fact]

@@ -9,4 +9,9 @@ public static class Mathf
     {
         return MathF.Round(f);
     }
+
+    public static float Min(float a, float b)
+    {
+        return MathF.Min(a, b);
+    }
 }

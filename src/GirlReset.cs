@@ -60,10 +60,10 @@ public class GirlReset : MonoBehaviour
                 girlHeadIcons[UnlockedGirlList[i]].GetComponent<Image>().color = Color.white;
             }
 
-            model = (GameObject)girlModels.GetValue(GirlIndex);
+            model = girlModels[GirlIndex];
             currentGirl = Instantiate(model, this.transform.position, this.transform.rotation);
             currentGirl.transform.SetParent(girlsList.transform);
-            skill = (GameObject)girlSkills.GetValue(GirlIndex);
+            skill = girlSkills[GirlIndex];
             skill.SetActive(true);
             bugGirlButton.SetActive(false);
             dailyRewardsInfo.SetActive(false);
@@ -78,7 +78,7 @@ public class GirlReset : MonoBehaviour
             currentGirl = Instantiate(girlWenHao, this.transform.position, this.transform.rotation);
             currentGirl.transform.SetParent(girlsList.transform);
 
-            skill = (GameObject)lockedGirlSkills.GetValue(0);
+            skill = lockedGirlSkills[0];
             skill.SetActive(true);
             dailyRewardsInfo.SetActive(true);
             girlHeadIcons[0].transform.parent.GetComponent<Image>().sprite = girlHeadIconSelectBg;
@@ -105,22 +105,22 @@ public class GirlReset : MonoBehaviour
         {
             if (UnlockedGirlList.Contains(GirlIndex))
             {
-                skill = (GameObject)girlSkills.GetValue(GirlIndex);
+                skill = girlSkills[GirlIndex];
                 skill.SetActive(false);
                 girlHeadIcons[GirlIndex].transform.parent.GetComponent<Image>().sprite = girlHeadIconBg;
             }
             else if (!UnlockedGirlList.Contains(GirlIndex))
             {
-                skill = (GameObject)lockedGirlSkills.GetValue(GirlIndex);
+                skill = lockedGirlSkills[GirlIndex];
                 skill.SetActive(false);
                 girlHeadIcons[GirlIndex].transform.parent.GetComponent<Image>().sprite = girlHeadIconBg;
             }
 
             GirlIndex = index;
-            model = (GameObject)girlModels.GetValue(GirlIndex);
+            model = girlModels[GirlIndex];
             currentGirl = Instantiate(model, this.transform.position, this.transform.rotation);
             currentGirl.transform.SetParent(girlsList.transform);
-            skill = (GameObject)girlSkills.GetValue(GirlIndex);
+            skill = girlSkills[GirlIndex];
             skill.SetActive(true);
             bugGirlButton.SetActive(false);
             dailyRewardsInfo.SetActive(false);
@@ -145,13 +145,13 @@ public class GirlReset : MonoBehaviour
         {
             if (UnlockedGirlList.Contains(GirlIndex))
             {
-                skill = (GameObject)girlSkills.GetValue(GirlIndex);
+                skill = girlSkills[GirlIndex];
                 skill.SetActive(false);
                 girlHeadIcons[GirlIndex].transform.parent.GetComponent<Image>().sprite = girlHeadIconBg;
             }
             else if (!UnlockedGirlList.Contains(GirlIndex))
             {
-                skill = (GameObject)lockedGirlSkills.GetValue(GirlIndex);
+                skill = lockedGirlSkills[GirlIndex];
                 skill.SetActive(false);
                 girlHeadIcons[GirlIndex].transform.parent.GetComponent<Image>().sprite = girlHeadIconBg;
             }
@@ -159,7 +159,7 @@ public class GirlReset : MonoBehaviour
             GirlIndex = index;
             currentGirl = Instantiate(girlWenHao, this.transform.position, this.transform.rotation);
             currentGirl.transform.SetParent(girlsList.transform);
-            skill = (GameObject)lockedGirlSkills.GetValue(GirlIndex);
+            skill = lockedGirlSkills[GirlIndex];
             skill.SetActive(true);
             equipGirlButton.SetActive(false);
             // Slot 0 is unlocked through daily rewards and so shows that info in place of the buy
@@ -187,7 +187,7 @@ public class GirlReset : MonoBehaviour
     public void GirlDanceTrigger()
     {
         Destroy(currentGirl);
-        model = (GameObject)girlModels.GetValue(GirlIndex);
+        model = girlModels[GirlIndex];
         currentGirl = Instantiate(model, this.transform.position, this.transform.rotation);
         Instantiate(Effect_DanceMusic, new Vector3(0, 1, 0), transform.rotation);
         currentGirl.transform.SetParent(girlsList.transform);
